@@ -13,7 +13,7 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 
-using Debug_MainClasses;
+using static NorteVik.Debug_MainClasses;
 
 
 namespace NorteVik

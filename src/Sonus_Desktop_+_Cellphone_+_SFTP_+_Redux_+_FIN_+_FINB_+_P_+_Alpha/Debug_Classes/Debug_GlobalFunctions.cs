@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using static SonusDebugger.Debug_MainClasses;
+using static NorteVik.Debug_MainClasses;
 
 namespace NorteVik
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Speech.Synthesis;
-using System.Windows;
+using System.Windows.Forms;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 
