@@ -35,6 +35,7 @@ namespace NorteVik.Tests
             Data.GameDirectory = Folder;
             Data.DebugSaveDirectory = Folder;
             Form_DebugMode.GamePlaying = false;
+            Form_DebugMode.RunningLoop = false;
         }
 
         /// <summary>An action line: its id and data, padded to the 7 fields of the format.</summary>
@@ -43,15 +44,18 @@ namespace NorteVik.Tests
             return string.Join(A, Fields.Concat(Enumerable.Repeat("", 7 - Fields.Length)));
         }
 
-        /// <summary>Writes an object file; Events maps event numbers (AddGameObjectAction's) to their actions.</summary>
-        public void Object(string File, string Position, string Delay, string Locals, Dictionary<int, string[]> Events)
+        public const int Creation = 0, Destruction = 1, Periodical = 2, Collision = 3, RightPressed = 7, Btn1Pressed = 8, Btn2Pressed = 9;
+        public const int RightReleased = 16, RightHeld = 25, AudioFinished = 31;
+
+        /// <summary>Writes an object file at X; Events maps event numbers (AddGameObjectAction's) to their actions.</summary>
+        public void Object(string File, int X, string Delay, string Locals, Dictionary<int, string[]> Events)
         {
             string[] Fields = new string[32];
             for (int i = 0; i < 32; i++)
             {
                 Fields[i] = Events.ContainsKey(i) ? string.Join(A, Events[i]) : "";
             }
-            System.IO.File.WriteAllText(Path.Combine(Folder, File), Position + S + S + Delay + S + S + "0" + S + Locals + S + string.Join(S, Fields));
+            System.IO.File.WriteAllText(Path.Combine(Folder, File), X + S + "0" + S + "0" + S + "1" + S + "1" + S + "1" + S + S + Delay + S + S + "0" + S + Locals + S + string.Join(S, Fields));
         }
 
         /// <summary>Play with this object as the first one.</summary>
@@ -105,8 +109,8 @@ namespace NorteVik.Tests
             PumpUntil(() => false, Milliseconds);
         }
 
-        /// <summary>Runs Action and closes each message box it shows; returns their texts.</summary>
-        public static List<string> ClosingMessageBoxes(Action Action)
+        /// <summary>Runs Action and answers OK to each message box or dialog it shows; returns their texts.</summary>
+        public static List<string> ClickingOK(Action Action)
         {
             List<string> Texts = new List<string>();
             System.Windows.Forms.Timer Closer = new System.Windows.Forms.Timer { Interval = 50 };
@@ -116,7 +120,14 @@ namespace NorteVik.Tests
                 {
                     FieldInfo Text = Box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                     Texts.Add(Text == null ? Box.Text : (string)Text.GetValue(Box));
-                    Box.Close();
+                    if (Box.AcceptButton != null)
+                    {
+                        Box.AcceptButton.PerformClick();
+                    }
+                    else
+                    {
+                        Box.Close();
+                    }
                 }
             };
             Closer.Start();
@@ -129,6 +140,15 @@ namespace NorteVik.Tests
                 Closer.Dispose();
             }
             return Texts;
+        }
+
+        /// <summary>Presses or releases a key on the X display, as a player would.</summary>
+        public static void Key(string Action, string Key)
+        {
+            using (Process Xdotool = Process.Start("xdotool", Action + " " + Key))
+            {
+                Xdotool.WaitForExit();
+            }
         }
 
         public static GameObject Get(string Name)

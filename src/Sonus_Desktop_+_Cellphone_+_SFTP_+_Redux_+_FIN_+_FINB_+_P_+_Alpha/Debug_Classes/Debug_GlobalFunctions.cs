@@ -22,6 +22,7 @@ namespace NorteVik
                 while (Form_DebugMode.Btn_PauseState == true)
                 {
                     Thread.Sleep(100);
+                    Form_DebugMode.Btn_PauseState = System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.P);
                     for (int i = 0; i < Debug_Data.Channels.Length; i++)
                     {
                         if (GetChannelOccupied(i) == true)

@@ -706,7 +706,7 @@ namespace NorteVik
 
         public static void SetAudioSourcePosition(int Index, int Pos)
         {
-            AL.Source(Index, ALSourcei.SampleOffset, Pos);
+            AL.Source(AudioChannels[Index], ALSourcei.SampleOffset, Pos);
         }
 
         /// <summary>
