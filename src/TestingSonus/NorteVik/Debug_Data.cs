@@ -863,8 +863,9 @@ namespace NorteVik
             //Clear audio object dictionaries
             LoadedSounds.Clear();
             LoadedSoundPaths.Clear();
+            SavedSoundPaths.Clear();
 
-            StreamReader File = new StreamReader(Data.DebugSaveDirectory + "/SAVEGAME.CSV");
+            StreamReader File = new StreamReader(Data.DebugSaveDirectory + "/SAVEGAME.csv");
             String[] Lines = File.ReadToEnd().Split('\u2022');
             int BreakAt = 0;
             foreach (String Before in Lines)
@@ -926,8 +927,8 @@ namespace NorteVik
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[15], 3);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[16], 4);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[17], 5);
-                        Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[18], 6);
-                        Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[19], 7);
+                        Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[19], 6);
+                        Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[18], 7);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[20], 8);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[21], 9);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[22], 10);
@@ -935,8 +936,8 @@ namespace NorteVik
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[24], 12);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[25], 13);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[26], 14);
-                        Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[27], 15);
-                        Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[28], 16);
+                        Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[28], 15);
+                        Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[27], 16);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[29], 17);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[30], 18);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[31], 19);
@@ -944,8 +945,8 @@ namespace NorteVik
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[33], 21);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[34], 22);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[35], 23);
-                        Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[36], 24);
-                        Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[37], 25);
+                        Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[37], 24);
+                        Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[36], 25);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[38], 26);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[39], 27);
                         Debug_GlobalFunctions.LoadObjectActions(NewLoadedGO, ND2[40], 28);
@@ -1007,7 +1008,7 @@ namespace NorteVik
                     {
                         for (int i = 0; i < Vars2.Length; i = i + 2)
                         {
-                            LoadAudioFile(Vars2[i], Path.GetDirectoryName(Data.GameDirectory) + "/" + Vars2[i + 1], Vars2[i + 1]);
+                            LoadAudioFile(Vars2[i], Data.GameDirectory + "/Audio/" + Vars2[i + 1], Vars2[i + 1]);
                         }
                     }
                 }
