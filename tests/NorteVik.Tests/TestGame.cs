@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using NorteVik;
 using Xunit;
 using static NorteVik.Debug_MainClasses;
 
@@ -44,7 +43,7 @@ namespace NorteVik.Tests
             return string.Join(A, Fields.Concat(Enumerable.Repeat("", 7 - Fields.Length)));
         }
 
-        public const int Creation = 0, Destruction = 1, Periodical = 2, Collision = 3, RightPressed = 7, Btn1Pressed = 8, Btn2Pressed = 9;
+        public const int Creation = 0, Destruction = 1, Periodical = 2, Collision = 3, RightPressed = 7;
         public const int RightReleased = 16, RightHeld = 25, AudioFinished = 31;
 
         /// <summary>Writes an object file at X; Events maps event numbers (AddGameObjectAction's) to their actions.</summary>
