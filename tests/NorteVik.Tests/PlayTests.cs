@@ -18,6 +18,11 @@ namespace NorteVik.Tests
             return Offset;
         }
 
+        static ALSourceState State(string Object)
+        {
+            return AL.GetSourceState(Debug_Data.AudioChannels[Get(Object).ChannelID]);
+        }
+
         static int LoopCycles()
         {
             return Debug_Data.Debug_Log.Count(Line => Line == "--Main Loop Cycle Start--");
@@ -83,7 +88,7 @@ namespace NorteVik.Tests
                 Thread Player = new Thread(() =>
                 {
                     Thread.Sleep(600);
-                    WhilePaused = AL.GetSourceState(Debug_Data.AudioChannels[Get("Hero").ChannelID]);
+                    WhilePaused = State("Hero");
                     Key("keyup", "p");
                     Thread.Sleep(2000);
                     Stuck = !Resumed;
@@ -93,7 +98,7 @@ namespace NorteVik.Tests
                 Key("keydown", "p");
                 Pump(100);
                 Resumed = true;
-                Assert.Equal(ALSourceState.Playing, AL.GetSourceState(Debug_Data.AudioChannels[Get("Hero").ChannelID]));
+                Assert.Equal(ALSourceState.Playing, State("Hero"));
                 Player.Join();
                 Assert.Equal(ALSourceState.Paused, WhilePaused);
                 Assert.False(Stuck);
@@ -256,7 +261,7 @@ namespace NorteVik.Tests
                 AL.GetBuffer(Buffer, ALGetBufferi.Frequency, out Frequency);
                 Assert.Equal(22050, Frequency);
                 Assert.Equal(33075 * 2, Size);
-                Assert.Equal(ALSourceState.Playing, AL.GetSourceState(Debug_Data.AudioChannels[Get("Hero").ChannelID]));
+                Assert.Equal(ALSourceState.Playing, State("Hero"));
                 Pump(500);
                 Assert.Equal("no", Local("Hero", "Done"));
                 Assert.True(PumpUntil(() => Local("Hero", "Done") == "yes", 3000));
