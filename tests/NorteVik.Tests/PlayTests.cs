@@ -182,6 +182,23 @@ namespace NorteVik.Tests
         }
 
         [Fact]
+        public void RandomVariablesAdjustNumbersAndTextBetweenTheirBounds()
+        {
+            using (TestGame Game = new TestGame())
+            {
+                Game.Object("Hero.txt", 0, "0", "Q" + A + "10" + A + "Lo" + A + "3" + A + "Hi" + A + "3" + A + "Name" + A + "ab", new Dictionary<int, string[]>
+                {
+                    { Creation, new[] { Act("27", "Q", "3", "3"), Act("29", "Q", "Lo", "Hi"), Act("27", "Name", "2", "2"),
+                        Act("34", "Level", "Lo", "Hi"), Act("32", "Level", "2", "2") } }
+                });
+                Game.Play("Hero.txt");
+                Assert.Equal("39", Local("Hero", "Q"));
+                Assert.Equal("ab2", Local("Hero", "Name"));
+                Assert.Equal("5", Debug_Data.GetVarVal("Level"));
+            }
+        }
+
+        [Fact]
         public void ConditionsSkipUpToTheirEndWhenFalse()
         {
             using (TestGame Game = new TestGame())
@@ -226,9 +243,9 @@ namespace NorteVik.Tests
         {
             using (TestGame Game = new TestGame())
             {
-                Game.Object("Hero.txt", 0, "0", "Hp" + A + "1", new Dictionary<int, string[]>
+                Game.Object("Hero.txt", 0, "0", "Hp" + A + "1" + A + "Next" + A + "Far.txt", new Dictionary<int, string[]>
                 {
-                    { Creation, new[] { Act("10", "Rock.txt"), Act("10", "Far.txt"), Act("10", "Wall.txt"), Act("11", "", "", "", "", "", "Rock") } },
+                    { Creation, new[] { Act("10", "Rock.txt"), Act("10", "Rock.txt", "Next"), Act("10", "Wall.txt"), Act("11", "", "", "", "", "", "Rock") } },
                     { RightPressed, new[] { Act("41") } }
                 });
                 Game.Object("Rock.txt", 5, "0", "Hp" + A + "1", new Dictionary<int, string[]>

@@ -2821,7 +2821,7 @@ namespace NorteVik
                     string TempInt = "";
                     int TempInt2 = AD1.IndexOf('.');
                     TempInt = AD1.Substring(0, TempInt2);
-                    GameObject NewGO = Debug_GlobalFunctions.LoadGameObject(AD1, Debug_Data.ObjectIDs);
+                    GameObject NewGO = Debug_GlobalFunctions.LoadGameObject(ObjectName, Debug_Data.ObjectIDs);
                     while (Debug_Data.ShallowCopying)
                     {
                         System.Threading.Thread.Sleep(1);
@@ -4094,10 +4094,12 @@ namespace NorteVik
                             if (Debug_Data.GlobalVariables[j][0] == Par1)
                             {
                                 Val1 = Int32.Parse(Debug_Data.GlobalVariables[j][1]);
+                                VarInt1 = true;
                             }
                             if (Debug_Data.GlobalVariables[j][0] == Par2)
                             {
                                 Val2 = Int32.Parse(Debug_Data.GlobalVariables[j][1]);
+                                VarInt2 = true;
                             }
                         }
                         for (int j = 0; j < GO.LocalVariables.Count; j++)
@@ -4105,10 +4107,12 @@ namespace NorteVik
                             if (GO.LocalVariables[j][0] == Par1)
                             {
                                 Val1 = Int32.Parse(GO.LocalVariables[j][1]);
+                                VarInt1 = true;
                             }
                             if (GO.LocalVariables[j][0] == Par2)
                             {
                                 Val2 = Int32.Parse(GO.LocalVariables[j][1]);
+                                VarInt2 = true;
                             }
                         }
                         if (!Functions.isNumeric(Par1.ToString()) && VarInt1 == false && !Functions.isNumeric(Par2.ToString()) && VarInt2 == false)
@@ -4123,7 +4127,7 @@ namespace NorteVik
                         {
                             if (Operator == "=")
                             {
-                                if (!Functions.isNumeric(GO.LocalVariables[i][1].ToString()))
+                                if (Functions.isNumeric(GO.LocalVariables[i][1].ToString()))
                                 {
                                     GO.LocalVariables[i][1] = rnd.Next(Val1, Val2 + 1).ToString();
                                 }
@@ -4145,7 +4149,7 @@ namespace NorteVik
 
                             if (Operator == "+")
                             {
-                                if (!Functions.isNumeric(GO.LocalVariables[i][1].ToString()))
+                                if (Functions.isNumeric(GO.LocalVariables[i][1].ToString()))
                                 {
                                     GO.LocalVariables[i][1] = (int.Parse(GO.LocalVariables[i][1]) + rnd.Next(Val1, Val2 + 1)).ToString();
                                 }
@@ -4169,7 +4173,7 @@ namespace NorteVik
                             }
                             if (Operator == "*")
                             {
-                                if (!Functions.isNumeric(GO.LocalVariables[i][1].ToString()))
+                                if (Functions.isNumeric(GO.LocalVariables[i][1].ToString()))
                                 {
                                     GO.LocalVariables[i][1] = (int.Parse(GO.LocalVariables[i][1]) * rnd.Next(Val1, Val2 + 1)).ToString();
                                 }
@@ -4292,7 +4296,7 @@ namespace NorteVik
                         {
                             if (Operator == "=")
                             {
-                                if (!Functions.isNumeric(Debug_Data.GlobalVariables[i][1].ToString()))
+                                if (Functions.isNumeric(Debug_Data.GlobalVariables[i][1].ToString()))
                                 {
                                     Debug_Data.GlobalVariables[i][1] = rnd.Next(Val1, Val2 + 1).ToString();
                                 }
@@ -4314,7 +4318,7 @@ namespace NorteVik
 
                             if (Operator == "+")
                             {
-                                if (!Functions.isNumeric(Debug_Data.GlobalVariables[i][1].ToString()))
+                                if (Functions.isNumeric(Debug_Data.GlobalVariables[i][1].ToString()))
                                 {
                                     Debug_Data.GlobalVariables[i][1] = (int.Parse(Debug_Data.GlobalVariables[i][1]) + rnd.Next(Val1, Val2 + 1)).ToString();
                                 }
@@ -4338,7 +4342,7 @@ namespace NorteVik
                             }
                             if (Operator == "*")
                             {
-                                if (!Functions.isNumeric(Debug_Data.GlobalVariables[i][1].ToString()))
+                                if (Functions.isNumeric(Debug_Data.GlobalVariables[i][1].ToString()))
                                 {
                                     Debug_Data.GlobalVariables[i][1] = (int.Parse(Debug_Data.GlobalVariables[i][1]) * rnd.Next(Val1, Val2 + 1)).ToString();
                                 }
