@@ -72,23 +72,31 @@ namespace NorteVik.Tests
         }
 
         [Fact]
-        public void HoldingPPausesTheGameAndItsAudioUntilReleased()
+        public void HoldingPPausesTheGameAndEveryPlayingChannelUntilReleased()
         {
             using (TestGame Game = new TestGame())
             {
                 Game.Object("Hero.txt", 0, "0", "Steps" + A + "0", new Dictionary<int, string[]>
                 {
-                    { Creation, new[] { Act("38", "Tone", "tone.ogg"), Act("36", "Tone") } },
+                    { Creation, new[] { Act("38", "Tone", "tone.ogg") }.Concat(Enumerable.Repeat(Act("10", "Rock.txt"), 8))
+                        .Concat(new[] { Act("36", "Tone"), Act("37"), Act("45", "", "", "", "", "", "Rock"), Act("46", "", "", "", "", "", "Rock") }).ToArray() },
                     { RightPressed, new[] { Act("17", "Steps", "1") } }
                 });
+                Game.Object("Rock.txt", 5, "0", "Hp" + A + "1", new Dictionary<int, string[]>
+                {
+                    { Creation, new[] { Act("36", "Tone") } }
+                });
                 Game.Play("Hero.txt");
-                ALSourceState WhilePaused = ALSourceState.Initial;
+                Func<ALSourceState[]> States = () => Enumerable.Range(0, 9).Select(i => AL.GetSourceState(Debug_Data.AudioChannels[i])).ToArray();
+                ALSourceState[] Playing = Enumerable.Repeat(ALSourceState.Playing, 8).Concat(new[] { ALSourceState.Stopped }).ToArray();
+                Assert.Equal(Playing, States());
+                ALSourceState[] WhilePaused = null;
                 bool Resumed = false;
                 bool Stuck = false;
                 Thread Player = new Thread(() =>
                 {
                     Thread.Sleep(600);
-                    WhilePaused = State("Hero");
+                    WhilePaused = States();
                     Key("keyup", "p");
                     Thread.Sleep(2000);
                     Stuck = !Resumed;
@@ -98,15 +106,35 @@ namespace NorteVik.Tests
                 Key("keydown", "p");
                 Pump(100);
                 Resumed = true;
-                Assert.Equal(ALSourceState.Playing, State("Hero"));
+                Assert.Equal(Playing, States());
                 Player.Join();
-                Assert.Equal(ALSourceState.Paused, WhilePaused);
+                Assert.Equal(Enumerable.Repeat(ALSourceState.Paused, 8).Concat(new[] { ALSourceState.Stopped }).ToArray(), WhilePaused);
                 Assert.False(Stuck);
                 Key("keydown", "d");
                 Pump(200);
                 Key("keyup", "d");
                 Pump(100);
                 Assert.Equal("1", Local("Hero", "Steps"));
+            }
+        }
+
+        [Fact]
+        public void MaxDistanceReachesAllSixteenChannels()
+        {
+            using (TestGame Game = new TestGame())
+            {
+                Game.Object("Hero.txt", 0, "0", "Hp" + A + "1", new Dictionary<int, string[]>
+                {
+                    { Creation, new[] { Act("62", "", "75") } }
+                });
+                Game.Play("Hero.txt");
+                Assert.Equal(16, Debug_Data.AudioChannels.Length);
+                Assert.All(Debug_Data.AudioChannels, Channel =>
+                {
+                    float Max;
+                    AL.GetSource(Channel, ALSourcef.MaxDistance, out Max);
+                    Assert.Equal(75f, Max);
+                });
             }
         }
 

@@ -102,42 +102,42 @@ namespace NorteVik
 
             if (ChannelID == 8)
             {
-                Debug_Data.AudioChannel8Playing = state;
+                Debug_Data.AudioChannel9Playing = state;
             }
 
             if (ChannelID == 9)
             {
-                Debug_Data.AudioChannel9Playing = state;
+                Debug_Data.AudioChannel10Playing = state;
             }
 
             if (ChannelID == 10)
             {
-                Debug_Data.AudioChannel10Playing = state;
+                Debug_Data.AudioChannel11Playing = state;
             }
 
             if (ChannelID == 11)
             {
-                Debug_Data.AudioChannel11Playing = state;
+                Debug_Data.AudioChannel12Playing = state;
             }
 
             if (ChannelID == 12)
             {
-                Debug_Data.AudioChannel12Playing = state;
+                Debug_Data.AudioChannel13Playing = state;
             }
 
             if (ChannelID == 13)
             {
-                Debug_Data.AudioChannel13Playing = state;
+                Debug_Data.AudioChannel14Playing = state;
             }
 
             if (ChannelID == 14)
             {
-                Debug_Data.AudioChannel14Playing = state;
+                Debug_Data.AudioChannel15Playing = state;
             }
 
             if (ChannelID == 15)
             {
-                Debug_Data.AudioChannel15Playing = state;
+                Debug_Data.AudioChannel16Playing = state;
             }
         }
 
@@ -185,42 +185,42 @@ namespace NorteVik
 
             else if (ChannelID == 8)
             {
-                return Debug_Data.AudioChannel8Playing;
+                return Debug_Data.AudioChannel9Playing;
             }
 
             else if (ChannelID == 9)
             {
-                return Debug_Data.AudioChannel9Playing;
+                return Debug_Data.AudioChannel10Playing;
             }
 
             else if (ChannelID == 10)
             {
-                return Debug_Data.AudioChannel10Playing;
+                return Debug_Data.AudioChannel11Playing;
             }
 
             else if (ChannelID == 11)
             {
-                return Debug_Data.AudioChannel11Playing;
+                return Debug_Data.AudioChannel12Playing;
             }
 
             else if (ChannelID == 12)
             {
-                return Debug_Data.AudioChannel12Playing;
+                return Debug_Data.AudioChannel13Playing;
             }
 
             else if (ChannelID == 13)
             {
-                return Debug_Data.AudioChannel13Playing;
+                return Debug_Data.AudioChannel14Playing;
             }
 
             else if (ChannelID == 14)
             {
-                return Debug_Data.AudioChannel14Playing;
+                return Debug_Data.AudioChannel15Playing;
             }
 
             else if (ChannelID == 15)
             {
-                return Debug_Data.AudioChannel15Playing;
+                return Debug_Data.AudioChannel16Playing;
             }
 
             else return false;

@@ -3064,6 +3064,7 @@ namespace NorteVik
                     {
                         AL.SourcePlay(Debug_Data.AudioChannels[GO.ChannelID]);
                         GO.AudioRunning = true;
+                        Debug_GlobalFunctions.SetAudioChannelState(GO.ChannelID, true);
                     }
                 }
                 if (ActionID == "47")
@@ -3253,7 +3254,7 @@ namespace NorteVik
                         AD2Val = Val;
                     }
                     Debug_Data.GlobalRefMaxDistance = float.Parse(AD2Val);
-                    for (int i = 0; i < 15; i++)
+                    for (int i = 0; i < Debug_Data.Channels.Length; i++)
                     {
                         AL.Source(Debug_Data.AudioChannels[i], ALSourcef.MaxDistance, Debug_Data.GlobalRefMaxDistance);
                     }
