@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using OpenTK.Audio.OpenAL;
 using Xunit;
 using static NorteVik.Debug_MainClasses;
 using static NorteVik.Tests.TestGame;
@@ -8,9 +9,9 @@ namespace NorteVik.Tests
 {
     public class SaveLoadTests
     {
-        static void Perform(string Action)
+        static void Perform(string Action, string Object = "Player")
         {
-            GameObject Player = Get("Player");
+            GameObject Player = Get(Object);
             Player.PerformAction(Player, Action.Split(A[0]), "Creation");
         }
 
@@ -34,6 +35,9 @@ namespace NorteVik.Tests
                 Game.Play();
                 Get("Player").OnRightPressed();
                 Settings("4", "7", "80", "220", "2", "5", "50", "1");
+                Perform(Act("57", "Tone", "0.5"));
+                Perform(Act("36", "Tone"), "Wall");
+                Assert.True(PumpUntil(() => Get("Wall").ChannelID == -1, 3000));
                 Get("Player").OnBtn1Pressed();
 
                 Get("Player").OnRightPressed();
@@ -59,6 +63,16 @@ namespace NorteVik.Tests
                 Assert.Equal(5f, Debug_Data.GlobalRefDistance);
                 Assert.Equal(50f, Debug_Data.GlobalRefMaxDistance);
                 Assert.Equal(1f, Debug_Data.DirectionX);
+                Assert.Equal(-1, Get("Wall").ChannelID);
+                uint Channel = Debug_Data.AudioChannels[Get("Player").ChannelID];
+                bool Relative;
+                float X, Y, Z, Gain;
+                AL.GetSource(Channel, ALSourceb.SourceRelative, out Relative);
+                AL.GetSource(Channel, ALSource3f.Position, out X, out Y, out Z);
+                AL.GetSource(Channel, ALSourcef.Gain, out Gain);
+                Assert.Equal(ALSourceState.Playing, AL.GetSourceState(Channel));
+                Assert.False(Relative);
+                Assert.Equal(new[] { 3f, 0f, 0f, 0.5f }, new[] { X, Y, Z, Gain });
 
                 Get("Player").OnRightPressed();
                 Assert.Equal(4, Get("Player").X);

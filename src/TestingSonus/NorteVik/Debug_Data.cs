@@ -784,6 +784,7 @@ namespace NorteVik
 
             foreach (GameObject GO in GOL)
             {
+                GO.SavedAudio = GO.AudioRunning;
                 String SSexport = Debug_GlobalFunctions.OutputGOForSave(GO);
                 SS += SSexport;
             }
@@ -1064,12 +1065,12 @@ namespace NorteVik
                 {
                     if (GO.SavedPositional)
                     {
-                        String[] Input = { "36", GO.SavedAudioName, GO.SavedAudioVolume, "", "", "" };
+                        String[] Input = { "57", GO.SavedAudioName, GO.SavedAudioVolume, "", "", "" };
                         GO.PerformAction(GO, Input, "");
                     }
                     else
                     {
-                        String[] Input = { "57", GO.SavedAudioName, GO.SavedAudioVolume, "", "", "" };
+                        String[] Input = { "36", GO.SavedAudioName, GO.SavedAudioVolume, "", "", "" };
                         GO.PerformAction(GO, Input, "");
                     }
                 }

@@ -2402,6 +2402,9 @@ namespace NorteVik
                                 }
                                 GO.AudioRunning = true;
                                 Debug_GlobalFunctions.SetAudioChannelState(GO.ChannelID, true);
+                                GO.SavedPositional = false;
+                                GO.SavedAudioName = AD1;
+                                GO.SavedAudioVolume = AD2;
                             }
                             break;
                         }
@@ -2478,6 +2481,9 @@ namespace NorteVik
                                 }
                                 GO.AudioRunning = true;
                                 Debug_GlobalFunctions.SetAudioChannelState(GO.ChannelID, true);
+                                GO.SavedPositional = true;
+                                GO.SavedAudioName = AD1;
+                                GO.SavedAudioVolume = AD2;
                             }
                             break;
                         }
