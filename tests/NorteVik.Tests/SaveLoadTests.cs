@@ -11,8 +11,8 @@ namespace NorteVik.Tests
     {
         static void Perform(string Action, string Object = "Player")
         {
-            GameObject Player = Get(Object);
-            Player.PerformAction(Player, Action.Split(A[0]), "Creation");
+            GameObject Target = Get(Object);
+            Target.PerformAction(Target, Action.Split(A[0]), "Creation");
         }
 
         static void Settings(string Score, string Hp, string Volume, string Rate, string Rolloff, string Reference, string Max, string Direction)
