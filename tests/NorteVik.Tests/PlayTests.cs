@@ -200,12 +200,13 @@ namespace NorteVik.Tests
                 {
                     { Creation, new[] { Act("17", "N", "3"), Act("19", "N", "4"), Act("18", "N", "6"), Act("20", "N", "7"),
                         Act("17", "Name", "b"), Act("22", "Score", "5"), Act("24", "Score", "N"), Act("16", "N", "Level"),
-                        Act("26", "R", "1", "3") } }
+                        Act("26", "R", "1", "3"), Act("21", "Level", ""), Act("22", "Level", "Name") } }
                 });
                 Game.Play("Hero.txt");
                 Assert.Equal("1", Local("Hero", "N"));
                 Assert.Equal("Bob", Local("Hero", "Name"));
                 Assert.Equal("10", Debug_Data.GetVarVal("Score"));
+                Assert.Equal("Bob", Debug_Data.GetVarVal("Level"));
             }
         }
 
@@ -231,17 +232,18 @@ namespace NorteVik.Tests
         {
             using (TestGame Game = new TestGame())
             {
-                Game.Object("Hero.txt", 0, "0", "N" + A + "2" + A + "Met" + A + "no" + A + "Unmet" + A + "no" + A + "After" + A + "no", new Dictionary<int, string[]>
+                Game.Object("Hero.txt", 0, "0", "N" + A + "2" + A + "Met" + A + "no" + A + "Unmet" + A + "no" + A + "After" + A + "no" + A + "Blank" + A, new Dictionary<int, string[]>
                 {
                     { Creation, new[] {
                         Act("43", "L", "N", "==", "C", "2"), Act("16", "Met", "yes"), Act("44"),
                         Act("43", "L", "N", "==", "G", "Level"), Act("16", "Unmet", "yes"), Act("44"),
-                        Act("16", "After", "yes") } }
+                        Act("16", "After", "yes"), Act("43", "L", "Blank", "==", "C", ""), Act("16", "Blank", "yes"), Act("44") } }
                 });
                 Game.Play("Hero.txt");
                 Assert.Equal("yes", Local("Hero", "Met"));
                 Assert.Equal("no", Local("Hero", "Unmet"));
                 Assert.Equal("yes", Local("Hero", "After"));
+                Assert.Equal("yes", Local("Hero", "Blank"));
             }
         }
 
@@ -280,7 +282,7 @@ namespace NorteVik.Tests
                 {
                     { Destruction, new[] { Act("21", "Score", "99") } }
                 });
-                Game.Object("Far.txt", 9, "0", "Hp" + A + "1", new Dictionary<int, string[]>());
+                Game.Object("Far.txt", 9, "0", "", new Dictionary<int, string[]>());
                 Game.Play("Hero.txt");
                 Assert.Equal(new[] { "Hero", "Far", "Wall" }, Debug_Data.GameObjects.Select(GO => GO.Name));
                 Assert.Equal("99", Debug_Data.GetVarVal("Score"));
@@ -294,9 +296,9 @@ namespace NorteVik.Tests
         {
             using (TestGame Game = new TestGame())
             {
-                Game.Object("Hero.txt", 0, "0", "Done" + A + "no", new Dictionary<int, string[]>
+                Game.Object("Hero.txt", 0, "0", "Done" + A + "no" + A + "Up" + A + "0.5" + A + "Down" + A + "0.25", new Dictionary<int, string[]>
                 {
-                    { Creation, new[] { Act("38", "Tone", "tone.ogg"), Act("36", "Tone", "0.5") } },
+                    { Creation, new[] { Act("38", "Tone", "tone.ogg"), Act("36", "Tone", "0.5"), Act("49", "", "Up"), Act("50", "", "Down") } },
                     { AudioFinished, new[] { Act("16", "Done", "yes") } }
                 });
                 Game.Play("Hero.txt");
@@ -307,6 +309,9 @@ namespace NorteVik.Tests
                 Assert.Equal(22050, Frequency);
                 Assert.Equal(33075 * 2, Size);
                 Assert.Equal(ALSourceState.Playing, State("Hero"));
+                float Gain;
+                AL.GetSource(Debug_Data.AudioChannels[Get("Hero").ChannelID], ALSourcef.Gain, out Gain);
+                Assert.Equal(0.75f, Gain);
                 Pump(500);
                 Assert.Equal("no", Local("Hero", "Done"));
                 Assert.True(PumpUntil(() => Local("Hero", "Done") == "yes", 3000));

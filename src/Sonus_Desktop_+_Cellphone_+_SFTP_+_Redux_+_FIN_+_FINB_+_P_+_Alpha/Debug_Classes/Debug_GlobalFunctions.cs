@@ -239,7 +239,7 @@ namespace NorteVik
         {
             string[] SplitString = UnparsedLocalVariables.Split('◙');
             List<string[]> Variables = new List<string[]>();
-            for (int i = 0; i < SplitString.Length; i += 2)
+            for (int i = 0; i + 1 < SplitString.Length; i += 2)
             {
                 //Variable Name
                 string VariableName = SplitString[i];

@@ -3101,7 +3101,7 @@ namespace NorteVik
                     if (GO.ChannelID != -1)
                     {
                         string Val = FindVariableValue(AD2, GO);
-                        float ValF = float.Parse(AD2, CultureInfo.InvariantCulture);
+                        float ValF = float.Parse(Val ?? AD2, CultureInfo.InvariantCulture);
                         if (Val!=null)
                         {
                             ValF = float.Parse(Val);
@@ -3127,7 +3127,7 @@ namespace NorteVik
                     if (GO.ChannelID != -1)
                     {
                         string Val = FindVariableValue(AD2, GO);
-                        float ValF = float.Parse(AD2, CultureInfo.InvariantCulture);
+                        float ValF = float.Parse(Val ?? AD2, CultureInfo.InvariantCulture);
                         if (Val!=null)
                         {
                             ValF = float.Parse(Val);
