@@ -11,7 +11,7 @@ namespace NorteVik
         {
             var allowableChars = "";
             allowableChars += "." + "-" + "0" + "1" + "2" + "3" + "4" + "5" + "6" + "7" + "8" + "9";
-            bool result = float.TryParse(str, out float Value);
+            bool result = float.TryParse(str, out _);
 
             foreach (char c in str)
             {
@@ -40,7 +40,7 @@ namespace NorteVik
                 var allowableChars = "";
 
                 allowableChars += "-" + "0" + "1" + "2" + "3" + "4" + "5" + "6" + "7" + "8" + "9";
-                bool result = int.TryParse(str, out int Value);
+                bool result = int.TryParse(str, out _);
 
                 foreach (char c in str)
                 {
