@@ -1082,7 +1082,7 @@ namespace NorteVik
             //Unload sound if it already exists.
             UnloadAudioFile(Name);
             LoadedSounds.Add(Name);
-            uint Sound_OA = ALUltilities.BufferFromOgg(SO);
+            uint Sound_OA = ALUtilities.BufferFromOgg(SO);
             LoadedSoundPaths.Add(Sound_OA);
             SavedSoundPaths.Add(Path);
         }

@@ -1309,14 +1309,14 @@ namespace NorteVik
                                         GameObject CollidingGO = Debug_Data.GetGameObject(this.CollidingGo);
                                         if (CollidingGO != null)
                                         {
-                                            this.PerofrmActionWithConditionCheck(CollidingGO, GOEventActions[i], "Collision");
+                                            this.PerformActionWithConditionCheck(CollidingGO, GOEventActions[i], "Collision");
                                         }
                                     }
                                     else
                                     {
                                         if ((GOEventActions[i][6] == "False" || GOEventActions[i][6] == "false") && OverrideGO == null)
                                         {
-                                            this.PerofrmActionWithConditionCheck(this, GOEventActions[i], Event);
+                                            this.PerformActionWithConditionCheck(this, GOEventActions[i], Event);
                                         }
                                         else
                                         {
@@ -1326,14 +1326,14 @@ namespace NorteVik
                                                 {
                                                     if (Debug_Data.GetGameObject(GOEventActions[i][6]) != null)
                                                     {
-                                                        this.PerofrmActionWithConditionCheck(Debug_Data.GetGameObject(GOEventActions[i][6]), GOEventActions[i], Event);
+                                                        this.PerformActionWithConditionCheck(Debug_Data.GetGameObject(GOEventActions[i][6]), GOEventActions[i], Event);
                                                     }
                                                 }
                                                 else
                                                 {
                                                     if (GOEventActions[i][6] == "")
                                                     {
-                                                        this.PerofrmActionWithConditionCheck(this, GOEventActions[i], Event);
+                                                        this.PerformActionWithConditionCheck(this, GOEventActions[i], Event);
                                                     }
                                                 }
                                             }
@@ -1341,19 +1341,19 @@ namespace NorteVik
                                             {
                                                 if (GOEventActions[i][6] == "LoopGO")
                                                 {
-                                                    this.PerofrmActionWithConditionCheck(OverrideGO, GOEventActions[i], Event);
+                                                    this.PerformActionWithConditionCheck(OverrideGO, GOEventActions[i], Event);
                                                 }
                                                 else
                                                 {
                                                     if (Debug_Data.GetGameObject(GOEventActions[i][6]) != null)
                                                     {
-                                                        this.PerofrmActionWithConditionCheck(Debug_Data.GetGameObject(GOEventActions[i][6]), GOEventActions[i], Event);
+                                                        this.PerformActionWithConditionCheck(Debug_Data.GetGameObject(GOEventActions[i][6]), GOEventActions[i], Event);
                                                     }
                                                     else
                                                     {
                                                         if (GOEventActions[i][6] == "" || GOEventActions[i][6] == "False" || GOEventActions[i][6] == "false")
                                                         {
-                                                            this.PerofrmActionWithConditionCheck(this, GOEventActions[i], Event);
+                                                            this.PerformActionWithConditionCheck(this, GOEventActions[i], Event);
                                                         }
                                                     }
                                                 }
@@ -1467,7 +1467,7 @@ namespace NorteVik
                 return null;
             }
 
-            public void PerofrmActionWithConditionCheck(GameObject GO, string[] ActionLine, string ASCName)
+            public void PerformActionWithConditionCheck(GameObject GO, string[] ActionLine, string ASCName)
             {
                 if (!Form_DebugMode.KillMainThreadFlag)
                 {

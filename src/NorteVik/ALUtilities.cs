@@ -5,7 +5,7 @@ using OpenTK.Audio.OpenAL;
 
 namespace NorteVik
 {
-    class ALUltilities
+    class ALUtilities
     {
         /// <summary>
         /// Decode an Ogg Vorbis file into a new OpenAL buffer.
