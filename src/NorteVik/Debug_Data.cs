@@ -1121,7 +1121,7 @@ namespace NorteVik
                     if (GO.ChannelID != -1)
                     {
                         AL.SourceStop(Debug_Data.AudioChannels[GO.ChannelID]);
-                        OpenTK.Audio.OpenAL.AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSourcef.Gain, 1);
+                        AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSourcef.Gain, 1);
                         Debug_GlobalFunctions.SetAudioChannelState(GO.ChannelID, false);
                         GO.AudioRunning = false;
                         GO.KillEndPlayThread = true;

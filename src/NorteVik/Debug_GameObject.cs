@@ -1750,7 +1750,7 @@ namespace NorteVik
                         }
                         else
                         {
-                            if (Val1.ToString() == Val2.ToString())
+                            if (Val1 == Val2)
                             {
                                 return true;
                             }
@@ -1768,7 +1768,7 @@ namespace NorteVik
                         }
                         else
                         {
-                            if (Val1.ToString() != Val2.ToString())
+                            if (Val1 != Val2)
                             {
                                 return true;
                             }
@@ -1786,7 +1786,7 @@ namespace NorteVik
                         }
                         else
                         {
-                            if (Val1.ToString() != Val2.ToString())
+                            if (Val1 != Val2)
                             {
                                 return true;
                             }
@@ -1804,7 +1804,7 @@ namespace NorteVik
                         }
                         else
                         {
-                            if (Val1.ToString() != Val2.ToString())
+                            if (Val1 != Val2)
                             {
                                 return true;
                             }
@@ -1822,7 +1822,7 @@ namespace NorteVik
                         }
                         else
                         {
-                            if (Val1.ToString() != Val2.ToString())
+                            if (Val1 != Val2)
                             {
                                 return true;
                             }
@@ -1840,7 +1840,7 @@ namespace NorteVik
                         }
                         else
                         {
-                            if (Val1.ToString() != Val2.ToString())
+                            if (Val1 != Val2)
                             {
                                 return true;
                             }
@@ -2471,8 +2471,8 @@ namespace NorteVik
                                 {
                                     AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSourceb.Looping, false);
                                 }
-                                AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, (float)GO.X, (float)GO.Y, (float)GO.Z);
-                                AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, (float)GO.X, (float)GO.Y, (float)GO.Z);
+                                AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, GO.X, GO.Y, GO.Z);
+                                AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, GO.X, GO.Y, GO.Z);
                                 if (AL.GetSourceState(Debug_Data.AudioChannels[GO.ChannelID]) == ALSourceState.Initial || AL.GetSourceState(Debug_Data.AudioChannels[GO.ChannelID]) == ALSourceState.Stopped)
                                 {
                                     GO.KillEndPlayThread = false;
@@ -2517,8 +2517,8 @@ namespace NorteVik
                     {
                         if (!GO.PlayingRelativeAudio)
                         {
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, (float)GO.X, (float)GO.Y, (float)GO.Z);
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, (float)GO.X, (float)GO.Y, (float)GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, GO.X, GO.Y, GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, GO.X, GO.Y, GO.Z);
                         }
                     }
                     if (GO.IsListener)
@@ -2553,8 +2553,8 @@ namespace NorteVik
                     {
                         if (!GO.PlayingRelativeAudio)
                         {
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, (float)GO.X, (float)GO.Y, (float)GO.Z);
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, (float)GO.X, (float)GO.Y, (float)GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, GO.X, GO.Y, GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, GO.X, GO.Y, GO.Z);
                         }
                     }
                     if (GO.IsListener)
@@ -2589,8 +2589,8 @@ namespace NorteVik
                     {
                         if (!GO.PlayingRelativeAudio)
                         {
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, (float)GO.X, (float)GO.Y, (float)GO.Z);
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, (float)GO.X, (float)GO.Y, (float)GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, GO.X, GO.Y, GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, GO.X, GO.Y, GO.Z);
                         }
                     }
                     if (GO.IsListener)
@@ -2625,8 +2625,8 @@ namespace NorteVik
                     {
                         if (!GO.PlayingRelativeAudio)
                         {
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, (float)GO.X, (float)GO.Y, (float)GO.Z);
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, (float)GO.X, (float)GO.Y, (float)GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, GO.X, GO.Y, GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, GO.X, GO.Y, GO.Z);
                         }
                     }
                     if (GO.IsListener)
@@ -2661,8 +2661,8 @@ namespace NorteVik
                     {
                         if (!GO.PlayingRelativeAudio)
                         {
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, (float)GO.X, (float)GO.Y, (float)GO.Z);
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, (float)GO.X, (float)GO.Y, (float)GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, GO.X, GO.Y, GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, GO.X, GO.Y, GO.Z);
                         }
                     }
                     if (GO.IsListener)
@@ -2697,8 +2697,8 @@ namespace NorteVik
                     {
                         if (!GO.PlayingRelativeAudio)
                         {
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, (float)GO.X, (float)GO.Y, (float)GO.Z);
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, (float)GO.X, (float)GO.Y, (float)GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, GO.X, GO.Y, GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, GO.X, GO.Y, GO.Z);
                         }
                     }
                     if (GO.IsListener)
@@ -2733,8 +2733,8 @@ namespace NorteVik
                     {
                         if (!GO.PlayingRelativeAudio)
                         {
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, (float)GO.X, (float)GO.Y, (float)GO.Z);
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, (float)GO.X, (float)GO.Y, (float)GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, GO.X, GO.Y, GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, GO.X, GO.Y, GO.Z);
                         }
                     }
                     if (GO.IsListener)
@@ -2769,8 +2769,8 @@ namespace NorteVik
                     {
                         if (!GO.PlayingRelativeAudio)
                         {
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, (float)GO.X, (float)GO.Y, (float)GO.Z);
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, (float)GO.X, (float)GO.Y, (float)GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, GO.X, GO.Y, GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, GO.X, GO.Y, GO.Z);
                         }
                     }
                     if (GO.IsListener)
@@ -2805,8 +2805,8 @@ namespace NorteVik
                     {
                         if (!GO.PlayingRelativeAudio)
                         {
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, (float)GO.X, (float)GO.Y, (float)GO.Z);
-                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, (float)GO.X, (float)GO.Y, (float)GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Position, GO.X, GO.Y, GO.Z);
+                            AL.Source(Debug_Data.AudioChannels[GO.ChannelID], ALSource3f.Velocity, GO.X, GO.Y, GO.Z);
                         }
                     }
                     if (GO.IsListener)
@@ -3286,7 +3286,7 @@ namespace NorteVik
                     {
                         ZSetting = VarZVal;
                     }
-                    Vector3 Up = new Vector3(0.0f, 1.0f, 0.0f);
+                    Vector3 Up = Vector3.UnitY;
                     Debug_Data.DirectionX = float.Parse(XSetting);
                     Debug_Data.DirectionY = float.Parse(YSetting);
                     Debug_Data.DirectionZ = float.Parse(ZSetting);
@@ -3314,7 +3314,7 @@ namespace NorteVik
                     {
                         ZSetting = VarZVal;
                     }
-                    Vector3 Up = new Vector3(0.0f, 1.0f, 0.0f);
+                    Vector3 Up = Vector3.UnitY;
                     Debug_Data.DirectionX += float.Parse(XSetting);
                     Debug_Data.DirectionY += float.Parse(YSetting);
                     Debug_Data.DirectionZ += float.Parse(ZSetting);
@@ -3342,7 +3342,7 @@ namespace NorteVik
                     {
                         ZSetting = VarZVal;
                     }
-                    Vector3 Up = new Vector3(0.0f, 1.0f, 0.0f);
+                    Vector3 Up = Vector3.UnitY;
                     Debug_Data.DirectionX -= float.Parse(XSetting);
                     Debug_Data.DirectionY -= float.Parse(YSetting);
                     Debug_Data.DirectionZ -= float.Parse(ZSetting);
@@ -3353,8 +3353,8 @@ namespace NorteVik
             
             public void SetListenerPosition(GameObject GO)
             {
-                AL.Listener(ALListener3f.Position, (float)GO.X, (float)GO.Y, (float)GO.Z);
-                AL.Listener(ALListener3f.Velocity, (float)GO.X, (float)GO.Y, (float)GO.Z);
+                AL.Listener(ALListener3f.Position, GO.X, GO.Y, GO.Z);
+                AL.Listener(ALListener3f.Velocity, GO.X, GO.Y, GO.Z);
             }
 
             //TTS settings
@@ -3494,13 +3494,13 @@ namespace NorteVik
                 {
                     if (Debug_Data.GlobalVariables[i][0] == ActionData)
                     {
-                        GoalVarType = Debug_Data.GlobalVariables[i][1].ToString();
+                        GoalVarType = Debug_Data.GlobalVariables[i][1];
                         Success = true;
                         if (!(Par1 == "x" || Par1 == "X" || Par1 == "y" || Par1 == "Y" || Par1 == "z" || Par1 == "Z"))
                         {
                             for (int j = 0; j < GO.LocalVariables.Count; j++)
                             {
-                                if (GO.LocalVariables[j][0].ToString().Trim(new char[] { '[', ']', '\'' }) == Par1)
+                                if (GO.LocalVariables[j][0].Trim(new char[] { '[', ']', '\'' }) == Par1)
                                 {
                                     if (Operator == "=")
                                     {
@@ -3520,7 +3520,7 @@ namespace NorteVik
                                             }
                                             else
                                             {
-                                                Debug_Data.GlobalVariables[i][1] = Debug_Data.GlobalVariables[i][1] + GO.LocalVariables[j][1].ToString();
+                                                Debug_Data.GlobalVariables[i][1] = Debug_Data.GlobalVariables[i][1] + GO.LocalVariables[j][1];
                                             }
                                         }
                                     }
@@ -3570,7 +3570,7 @@ namespace NorteVik
                             }
                             for (int j = 0; j < Debug_Data.GlobalVariables.Count; j++)
                             {
-                                if (Debug_Data.GlobalVariables[j][0].ToString().Trim(new char[] { '[', ']', '\'' }) == Par1)
+                                if (Debug_Data.GlobalVariables[j][0].Trim(new char[] { '[', ']', '\'' }) == Par1)
                                 {
                                     if (Operator == "=")
                                     {
@@ -3590,7 +3590,7 @@ namespace NorteVik
                                             }
                                             else
                                             {
-                                                Debug_Data.GlobalVariables[i][1] = Debug_Data.GlobalVariables[i][1] + Debug_Data.GlobalVariables[j][1].ToString();
+                                                Debug_Data.GlobalVariables[i][1] = Debug_Data.GlobalVariables[i][1] + Debug_Data.GlobalVariables[j][1];
                                             }
                                         }
                                     }
@@ -3644,11 +3644,11 @@ namespace NorteVik
                                 {
                                     if (Operator == "=")
                                     {
-                                        Debug_Data.GlobalVariables[i][1] = Par1.ToString();
+                                        Debug_Data.GlobalVariables[i][1] = Par1;
                                     }
                                     if (Operator == "+")
                                     {
-                                        Debug_Data.GlobalVariables[i][1] = Debug_Data.GlobalVariables[i][1] + Par1.ToString();
+                                        Debug_Data.GlobalVariables[i][1] = Debug_Data.GlobalVariables[i][1] + Par1;
                                     }
                                 }
                             }
@@ -3770,13 +3770,13 @@ namespace NorteVik
                 {
                     if (GO.LocalVariables[i][0] == ActionData)
                     {
-                        GoalVarType = GO.LocalVariables[i][1].ToString();
+                        GoalVarType = GO.LocalVariables[i][1];
                         Success = true;
                         if (!(Par1 == "x" || Par1 == "X" || Par1 == "y" || Par1 == "Y" || Par1 == "z" || Par1 == "Z"))
                         {
                             for (int j = 0; j < Debug_Data.GlobalVariables.Count; j++)
                             {
-                                if (Debug_Data.GlobalVariables[j][0].ToString().Trim(new char[] { '[', ']', '\'' }) == Par1)
+                                if (Debug_Data.GlobalVariables[j][0].Trim(new char[] { '[', ']', '\'' }) == Par1)
                                 {
                                     if (Operator == "=")
                                     {
@@ -3796,7 +3796,7 @@ namespace NorteVik
                                             }
                                             else
                                             {
-                                                GO.LocalVariables[i][1] = GO.LocalVariables[i][1].ToString() + Debug_Data.GlobalVariables[j][1].ToString();
+                                                GO.LocalVariables[i][1] = GO.LocalVariables[i][1] + Debug_Data.GlobalVariables[j][1];
                                             }
                                         }
                                     }
@@ -3825,7 +3825,7 @@ namespace NorteVik
                                             }
                                             else
                                             {
-                                                GO.LocalVariables[i][1] = String.Concat(Enumerable.Repeat(GO.LocalVariables[i][1].ToString(), Int32.Parse(Debug_Data.GlobalVariables[j][1])));
+                                                GO.LocalVariables[i][1] = String.Concat(Enumerable.Repeat(GO.LocalVariables[i][1], Int32.Parse(Debug_Data.GlobalVariables[j][1])));
                                             }
                                         }
                                     }
@@ -3846,7 +3846,7 @@ namespace NorteVik
                             }
                             for (int j = 0; j < GO.LocalVariables.Count; j++)
                             {
-                                if (GO.LocalVariables[j][0].ToString().Trim(new char[] { '[', ']', '\'' }) == Par1)
+                                if (GO.LocalVariables[j][0].Trim(new char[] { '[', ']', '\'' }) == Par1)
                                 {
                                     if (Operator == "=")
                                     {
@@ -3866,7 +3866,7 @@ namespace NorteVik
                                             }
                                             else
                                             {
-                                                GO.LocalVariables[i][1] = GO.LocalVariables[i][1].ToString() + GO.LocalVariables[j][1].ToString();
+                                                GO.LocalVariables[i][1] = GO.LocalVariables[i][1] + GO.LocalVariables[j][1];
                                             }
                                         }
                                     }
@@ -3920,11 +3920,11 @@ namespace NorteVik
                                 {
                                     if (Operator == "=")
                                     {
-                                        GO.LocalVariables[i][1] = Par1.ToString();
+                                        GO.LocalVariables[i][1] = Par1;
                                     }
                                     if (Operator == "+")
                                     {
-                                        GO.LocalVariables[i][1] = GO.LocalVariables[i][1] + Par1.ToString();
+                                        GO.LocalVariables[i][1] = GO.LocalVariables[i][1] + Par1;
                                     }
                                 }
                             }
@@ -4122,7 +4122,7 @@ namespace NorteVik
                                 VarInt2 = true;
                             }
                         }
-                        if (!Functions.isNumeric(Par1.ToString()) && VarInt1 == false && !Functions.isNumeric(Par2.ToString()) && VarInt2 == false)
+                        if (!Functions.isNumeric(Par1) && VarInt1 == false && !Functions.isNumeric(Par2) && VarInt2 == false)
                         {
                             InvalidVar = true;
                         }
@@ -4134,7 +4134,7 @@ namespace NorteVik
                         {
                             if (Operator == "=")
                             {
-                                if (Functions.isNumeric(GO.LocalVariables[i][1].ToString()))
+                                if (Functions.isNumeric(GO.LocalVariables[i][1]))
                                 {
                                     GO.LocalVariables[i][1] = rnd.Next(Val1, Val2 + 1).ToString();
                                 }
@@ -4156,7 +4156,7 @@ namespace NorteVik
 
                             if (Operator == "+")
                             {
-                                if (Functions.isNumeric(GO.LocalVariables[i][1].ToString()))
+                                if (Functions.isNumeric(GO.LocalVariables[i][1]))
                                 {
                                     GO.LocalVariables[i][1] = (int.Parse(GO.LocalVariables[i][1]) + rnd.Next(Val1, Val2 + 1)).ToString();
                                 }
@@ -4180,7 +4180,7 @@ namespace NorteVik
                             }
                             if (Operator == "*")
                             {
-                                if (Functions.isNumeric(GO.LocalVariables[i][1].ToString()))
+                                if (Functions.isNumeric(GO.LocalVariables[i][1]))
                                 {
                                     GO.LocalVariables[i][1] = (int.Parse(GO.LocalVariables[i][1]) * rnd.Next(Val1, Val2 + 1)).ToString();
                                 }
@@ -4291,7 +4291,7 @@ namespace NorteVik
                                 VarInt2 = true;
                             }
                         }
-                        if ((!Functions.isNumeric(Par1.ToString()) && VarInt1 == false) || (!Functions.isNumeric(Par2.ToString()) && VarInt2 == false))
+                        if ((!Functions.isNumeric(Par1) && VarInt1 == false) || (!Functions.isNumeric(Par2) && VarInt2 == false))
                         {
                             InvalidVar = true;
                         }
@@ -4303,7 +4303,7 @@ namespace NorteVik
                         {
                             if (Operator == "=")
                             {
-                                if (Functions.isNumeric(Debug_Data.GlobalVariables[i][1].ToString()))
+                                if (Functions.isNumeric(Debug_Data.GlobalVariables[i][1]))
                                 {
                                     Debug_Data.GlobalVariables[i][1] = rnd.Next(Val1, Val2 + 1).ToString();
                                 }
@@ -4325,7 +4325,7 @@ namespace NorteVik
 
                             if (Operator == "+")
                             {
-                                if (Functions.isNumeric(Debug_Data.GlobalVariables[i][1].ToString()))
+                                if (Functions.isNumeric(Debug_Data.GlobalVariables[i][1]))
                                 {
                                     Debug_Data.GlobalVariables[i][1] = (int.Parse(Debug_Data.GlobalVariables[i][1]) + rnd.Next(Val1, Val2 + 1)).ToString();
                                 }
@@ -4349,7 +4349,7 @@ namespace NorteVik
                             }
                             if (Operator == "*")
                             {
-                                if (Functions.isNumeric(Debug_Data.GlobalVariables[i][1].ToString()))
+                                if (Functions.isNumeric(Debug_Data.GlobalVariables[i][1]))
                                 {
                                     Debug_Data.GlobalVariables[i][1] = (int.Parse(Debug_Data.GlobalVariables[i][1]) * rnd.Next(Val1, Val2 + 1)).ToString();
                                 }

@@ -18,7 +18,7 @@ using static NorteVik.Debug_MainClasses;
 
 namespace NorteVik
 {
-    public class Form_DebugMode : global::System.Windows.Forms.Form
+    public class Form_DebugMode : Form
     {
         //  CLASS INITIALIZATION
 
@@ -475,7 +475,7 @@ namespace NorteVik
             Debug_Data.LoadInVariables();
 
             //  STEP 0-2 RUN THE CREATION SECTION OF THE INIT OBJECT
-            StreamReader reader = new StreamReader(global::System.IO.File.OpenRead(Data.GameDirectory + "/InitObject.txt"));
+            StreamReader reader = new StreamReader(File.OpenRead(Data.GameDirectory + "/InitObject.txt"));
             string text = reader.ReadToEnd();
             Debug_MainClasses.GameObject Go = Debug_GlobalFunctions.LoadGameObject(text, Debug_Data.ObjectIDs);
 
