@@ -785,8 +785,7 @@ namespace NorteVik
             foreach (GameObject GO in GOL)
             {
                 GO.SavedAudio = GO.AudioRunning;
-                String SSexport = Debug_GlobalFunctions.OutputGOForSave(GO);
-                SS += SSexport;
+                SS += Debug_GlobalFunctions.OutputGOForSave(GO);
             }
 
             String ObjID = ObjectIDs.ToString();
@@ -878,7 +877,6 @@ namespace NorteVik
                     String[] Scene = L.Split(charSeparators, StringSplitOptions.RemoveEmptyEntries);
                     foreach (String IndLines in Scene)
                     {
-                        String ND = IndLines.Trim('[', ']', '\'');
                         String[] ND2 = IndLines.Split('◘');
 
                         GameObject NewLoadedGO = new GameObject();
@@ -1002,8 +1000,6 @@ namespace NorteVik
                 }
                 if (BreakAt == 3)
                 {
-                    List<String> Vars = new List<String>();
-                    List<String> VarPaths = new List<String>();
                     String[] Vars2 = Before.Split('◙');
                     if (Vars2.Length > 1)
                     {
@@ -1082,8 +1078,7 @@ namespace NorteVik
             //Unload sound if it already exists.
             UnloadAudioFile(Name);
             LoadedSounds.Add(Name);
-            uint Sound_OA = ALUtilities.BufferFromOgg(SO);
-            LoadedSoundPaths.Add(Sound_OA);
+            LoadedSoundPaths.Add(ALUtilities.BufferFromOgg(SO));
             SavedSoundPaths.Add(Path);
         }
 

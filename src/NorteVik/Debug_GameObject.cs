@@ -2251,7 +2251,6 @@ namespace NorteVik
             {
                 if (!Form_DebugMode.KillMainThreadFlag)
                 {
-                    string ObjectName = GO.Name;
                     if (AL.GetSourceState(Debug_Data.AudioChannels[i]) != ALSourceState.Playing
                         && AL.GetSourceState(Debug_Data.AudioChannels[i]) != ALSourceState.Paused)
                     {
@@ -2267,28 +2266,9 @@ namespace NorteVik
                             {
                                 if (i != -1)
                                 {
-                                    int CF = 0;
-                                    float SetGain = GO.LastVolume;
-                                    float LastGain = GO.LastVolume;
                                     AL.Source(Debug_Data.AudioChannels[i], ALSourcef.Gain, GO.LastVolume);
-                                    float CurrentChannelGain;
-                                    AL.GetSource(Debug_Data.AudioChannels[i], ALSourcef.Gain, out CurrentChannelGain);
-                                    if (CurrentChannelGain > 0.95)
-                                    {
-                                        CF = 1;
-                                    }
                                     AL.SourceStop(Debug_Data.AudioChannels[i]);
                                     AL.SourcePlay(Debug_Data.AudioChannels[i]);
-                                    float CG;
-                                    AL.GetSource(Debug_Data.AudioChannels[i], ALSourcef.Gain, out CG);
-                                    if (CurrentChannelGain > 0.95)
-                                    {
-                                        CF = 1;
-                                    }
-                                    if (GO.LastVolume > 0.95)
-                                    {
-                                        CF = 1;
-                                    }
                                 }
                             }
                             GO.SkipAudioStopHandler = false;
@@ -3488,14 +3468,12 @@ namespace NorteVik
             public void GlobalVarAdj(GameObject GO, string ActionData, string Par1, string Operator)
             {
                 bool GlobalSection = true;
-                bool Success = false;
                 string GoalVarType = "";
                 for (int i = 0; i < Debug_Data.GlobalVariables.Count; i++)
                 {
                     if (Debug_Data.GlobalVariables[i][0] == ActionData)
                     {
                         GoalVarType = Debug_Data.GlobalVariables[i][1];
-                        Success = true;
                         if (!(Par1 == "x" || Par1 == "X" || Par1 == "y" || Par1 == "Y" || Par1 == "z" || Par1 == "Z"))
                         {
                             for (int j = 0; j < GO.LocalVariables.Count; j++)
@@ -3764,14 +3742,12 @@ namespace NorteVik
             public void LocalVarAdj(GameObject GO, string ActionData, string Par1, string Operator)
             {
                 bool LocalSection = true;
-                bool Success = false;
                 string GoalVarType = "";
                 for (int i = 0; i < GO.LocalVariables.Count; i++)
                 {
                     if (GO.LocalVariables[i][0] == ActionData)
                     {
                         GoalVarType = GO.LocalVariables[i][1];
-                        Success = true;
                         if (!(Par1 == "x" || Par1 == "X" || Par1 == "y" || Par1 == "Y" || Par1 == "z" || Par1 == "Z"))
                         {
                             for (int j = 0; j < Debug_Data.GlobalVariables.Count; j++)
@@ -4042,7 +4018,6 @@ namespace NorteVik
             {
                 int Val1 = 0;
                 int Val2 = 0;
-                bool Val1IsInt = false;
                 bool VarInt1 = false;
                 bool VarInt2 = false;
                 bool InvalidVar = false;
@@ -4095,7 +4070,6 @@ namespace NorteVik
                 {
                     if (GO.LocalVariables[i][0] == ActionData)
                     {
-                        Val1IsInt = true;
                         for (int j = 0; j < Debug_Data.GlobalVariables.Count; j++)
                         {
                             if (Debug_Data.GlobalVariables[j][0] == Par1)
@@ -4211,7 +4185,6 @@ namespace NorteVik
             {
                 int Val1 = 0;
                 int Val2 = 0;
-                bool Val1IsInt = false;
                 bool VarInt1 = false;
                 bool VarInt2 = false;
                 bool InvalidVar = false;
@@ -4264,7 +4237,6 @@ namespace NorteVik
                 {
                     if (Debug_Data.GlobalVariables[i][0] == ActionData)
                     {
-                        Val1IsInt = true;
                         for (int j = 0; j < GO.LocalVariables.Count; j++)
                         {
                             if (GO.LocalVariables[j][0] == Par1)

@@ -229,10 +229,8 @@ namespace NorteVik
 
         static void LoadEventActions(GameObject NGO, string Row, int EventID)
         {
-            string UnparsedActions = Row;
-
             //im going to load actions via the NGO
-            LoadObjectActions(NGO, UnparsedActions, EventID);
+            LoadObjectActions(NGO, Row, EventID);
         }
 
         static void LoadObjectVariables(GameObject NGO, string UnparsedLocalVariables)
@@ -1058,15 +1056,7 @@ namespace NorteVik
                 {
                     for (int i = 0; i < CommandType.Count; i++)
                     {
-                        string cType = CommandType[i];
-                        string eventid = EventID[i];
-                        string v1 = Var1[i];
-                        string v2 = Var2[i];
-                        string v3 = Var3[i];
-                        string v4 = Var4[i];
-                        string v5 = Var5[i];
-
-                        string[] Action = new string[] { cType, eventid, v1, v2, v3, v4, v5 };
+                        string[] Action = new string[] { CommandType[i], EventID[i], Var1[i], Var2[i], Var3[i], Var4[i], Var5[i] };
                         AddGameObjectAction(NewGameObject, Action, EventNumber);
                     }
                 }

@@ -629,7 +629,6 @@ namespace NorteVik
             for (int i = 0; i < Shallow.Count; i++)
             {
                 GameObject Go = Shallow[i];
-                string GoName = Go.Name;
 
                 Debug_Data.Debug_Log.Add("--" + Go.Name + " action cycle start--");
                 Debug_Data.Debug_Log.Add(Go.Name + " X " + Go.X);
