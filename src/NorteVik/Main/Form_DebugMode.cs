@@ -474,7 +474,7 @@ namespace NorteVik
             Debug_Data.GlobalVariables.Clear();
             Debug_Data.LoadInVariables();
 
-            //  STEP 0-2 RUN THE CREATION SECTION OF THE INIT OBJECT
+            //  RUN THE CREATION SECTION OF THE INIT OBJECT
             StreamReader reader = new StreamReader(File.OpenRead(Data.GameDirectory + "/InitObject.txt"));
             string text = reader.ReadToEnd();
             Debug_MainClasses.GameObject Go = Debug_GlobalFunctions.LoadGameObject(text, Debug_Data.ObjectIDs);
