@@ -862,6 +862,7 @@ namespace NorteVik
             ObjectIDs = 0;
             //Clear audio object dictionaries
             LoadedSounds.Clear();
+            LoadedSoundPaths.ForEach(DeleteSoundBuffer);
             LoadedSoundPaths.Clear();
             SavedSoundPaths.Clear();
 
@@ -1088,6 +1089,7 @@ namespace NorteVik
             LoadedSounds.Remove(Name);
             if (Find != -1)
             {
+                DeleteSoundBuffer(LoadedSoundPaths[Find]);
                 LoadedSoundPaths.RemoveAt(Find);
                 SavedSoundPaths.RemoveAt(Find);
             }
@@ -1096,8 +1098,27 @@ namespace NorteVik
         public static void UnloadAllAudio()
         {
             LoadedSounds.Clear();
+            LoadedSoundPaths.ForEach(DeleteSoundBuffer);
             LoadedSoundPaths.Clear();
             SavedSoundPaths.Clear();
+        }
+
+        /// <summary>
+        /// Deletes a sound's OpenAL buffer, first taking it off each channel that holds it and no longer plays.
+        /// </summary>
+        /// <param name="Buffer">OpenAL buffer.</param>
+        static void DeleteSoundBuffer(uint Buffer)
+        {
+            foreach (uint Channel in AudioChannels)
+            {
+                int ChannelBuffer;
+                AL.GetSource(Channel, ALGetSourcei.Buffer, out ChannelBuffer);
+                if (ChannelBuffer == Buffer && AL.GetSourceState(Channel) != ALSourceState.Playing && AL.GetSourceState(Channel) != ALSourceState.Paused)
+                {
+                    AL.Source(Channel, ALSourcei.Buffer, 0);
+                }
+            }
+            AL.DeleteBuffer(ref Buffer);
         }
 
         public static void ClearAllObjects(GameObject ExceptionGO)
@@ -1139,6 +1160,7 @@ namespace NorteVik
 
             StreamReader VarIn = new StreamReader(System.IO.File.OpenRead(Data.GameDirectory + "/GlobalData.dat"));
             string[] MultiPiece = VarIn.ReadToEnd().Split('◘');
+            VarIn.Close();
 
             if (MultiPiece.Length != 0 && MultiPiece[0] != "")
             {

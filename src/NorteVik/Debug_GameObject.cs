@@ -1786,7 +1786,7 @@ namespace NorteVik
                         }
                         else
                         {
-                            if (Val1 != Val2)
+                            if (string.CompareOrdinal(Val1, Val2) > 0)
                             {
                                 return true;
                             }
@@ -1804,7 +1804,7 @@ namespace NorteVik
                         }
                         else
                         {
-                            if (Val1 != Val2)
+                            if (string.CompareOrdinal(Val1, Val2) >= 0)
                             {
                                 return true;
                             }
@@ -1822,7 +1822,7 @@ namespace NorteVik
                         }
                         else
                         {
-                            if (Val1 != Val2)
+                            if (string.CompareOrdinal(Val1, Val2) < 0)
                             {
                                 return true;
                             }
@@ -1840,7 +1840,7 @@ namespace NorteVik
                         }
                         else
                         {
-                            if (Val1 != Val2)
+                            if (string.CompareOrdinal(Val1, Val2) <= 0)
                             {
                                 return true;
                             }
@@ -3239,7 +3239,7 @@ namespace NorteVik
                     {
                         AD2Val = Val;
                     }
-                    Debug_Data.GlobalRefMaxDistance = float.Parse(AD2Val);
+                    Debug_Data.GlobalRefMaxDistance = float.Parse(AD2Val, CultureInfo.InvariantCulture);
                     for (int i = 0; i < Debug_Data.Channels.Length; i++)
                     {
                         AL.Source(Debug_Data.AudioChannels[i], ALSourcef.MaxDistance, Debug_Data.GlobalRefMaxDistance);
@@ -3267,9 +3267,9 @@ namespace NorteVik
                         ZSetting = VarZVal;
                     }
                     Vector3 Up = Vector3.UnitY;
-                    Debug_Data.DirectionX = float.Parse(XSetting);
-                    Debug_Data.DirectionY = float.Parse(YSetting);
-                    Debug_Data.DirectionZ = float.Parse(ZSetting);
+                    Debug_Data.DirectionX = float.Parse(XSetting, CultureInfo.InvariantCulture);
+                    Debug_Data.DirectionY = float.Parse(YSetting, CultureInfo.InvariantCulture);
+                    Debug_Data.DirectionZ = float.Parse(ZSetting, CultureInfo.InvariantCulture);
                     Vector3 At = new Vector3(Debug_Data.DirectionX, Debug_Data.DirectionY, Debug_Data.DirectionZ);
                     AL.Listener(ALListenerfv.Orientation, ref At, ref Up);
                 }
@@ -3295,9 +3295,9 @@ namespace NorteVik
                         ZSetting = VarZVal;
                     }
                     Vector3 Up = Vector3.UnitY;
-                    Debug_Data.DirectionX += float.Parse(XSetting);
-                    Debug_Data.DirectionY += float.Parse(YSetting);
-                    Debug_Data.DirectionZ += float.Parse(ZSetting);
+                    Debug_Data.DirectionX += float.Parse(XSetting, CultureInfo.InvariantCulture);
+                    Debug_Data.DirectionY += float.Parse(YSetting, CultureInfo.InvariantCulture);
+                    Debug_Data.DirectionZ += float.Parse(ZSetting, CultureInfo.InvariantCulture);
                     Vector3 At = new Vector3(Debug_Data.DirectionX, Debug_Data.DirectionY, Debug_Data.DirectionZ);
                     AL.Listener(ALListenerfv.Orientation, ref At, ref Up);
                 }
@@ -3323,9 +3323,9 @@ namespace NorteVik
                         ZSetting = VarZVal;
                     }
                     Vector3 Up = Vector3.UnitY;
-                    Debug_Data.DirectionX -= float.Parse(XSetting);
-                    Debug_Data.DirectionY -= float.Parse(YSetting);
-                    Debug_Data.DirectionZ -= float.Parse(ZSetting);
+                    Debug_Data.DirectionX -= float.Parse(XSetting, CultureInfo.InvariantCulture);
+                    Debug_Data.DirectionY -= float.Parse(YSetting, CultureInfo.InvariantCulture);
+                    Debug_Data.DirectionZ -= float.Parse(ZSetting, CultureInfo.InvariantCulture);
                     Vector3 At = new Vector3(Debug_Data.DirectionX, Debug_Data.DirectionY, Debug_Data.DirectionZ);
                     AL.Listener(ALListenerfv.Orientation, ref At, ref Up);
                 }
@@ -4096,7 +4096,7 @@ namespace NorteVik
                                 VarInt2 = true;
                             }
                         }
-                        if (!Functions.isNumeric(Par1) && VarInt1 == false && !Functions.isNumeric(Par2) && VarInt2 == false)
+                        if ((!Functions.isNumeric(Par1) && VarInt1 == false) || (!Functions.isNumeric(Par2) && VarInt2 == false))
                         {
                             InvalidVar = true;
                         }
@@ -4375,9 +4375,11 @@ namespace NorteVik
                         {
                             Debug_Data.TTS_Busy[StopListener] = false;
                             Voice.SpeakAsyncCancel(Holder);
+                            Voice.Dispose();
                             Thread.CurrentThread.Abort();
                         }
                     }
+                    Voice.Dispose();
                     Debug_Data.TTS_Busy[StopListener] = false;
                 }
             }

@@ -258,6 +258,7 @@ namespace NorteVik
         {
             StreamReader SourceTextFile = new StreamReader(File.OpenRead(Data.GameDirectory + '/' + ObjectDirectory));
             string[] SplitString = SourceTextFile.ReadToEnd().Split('◘');
+            SourceTextFile.Close();
 
             //Create new GO
             GameObject NGO = new GameObject();

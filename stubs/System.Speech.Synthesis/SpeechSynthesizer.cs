@@ -14,7 +14,7 @@ namespace System.Speech.Synthesis
     {
     }
 
-    public class SpeechSynthesizer
+    public class SpeechSynthesizer : IDisposable
     {
         private DateTime SpeakingUntil = DateTime.MinValue;
 
@@ -38,6 +38,12 @@ namespace System.Speech.Synthesis
         }
 
         public void SpeakAsyncCancel(Prompt Prompt)
+        {
+            SpeakingUntil = DateTime.MinValue;
+        }
+
+        // Ends any speech; the stand-in holds no engine to release.
+        public void Dispose()
         {
             SpeakingUntil = DateTime.MinValue;
         }

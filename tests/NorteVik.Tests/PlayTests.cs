@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -40,9 +41,14 @@ namespace NorteVik.Tests
                 Assert.Equal("5", Local("Player", "Hp"));
                 Assert.Equal(10, Get("Wall").X);
                 Assert.Contains("Tone", Debug_Data.LoadedSounds);
+                foreach (string Read in new[] { "GlobalData.dat", "InitObject.txt", "Player.txt", "Wall.txt" })
+                {
+                    new FileStream(Path.Combine(Game.Folder, Read), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+                }
                 int Before = LoopCycles();
                 Pump(300);
                 Assert.True(LoopCycles() > Before);
+                Assert.Equal(new[] { "Game Already Playing" }, ClickingOK(Game.Play));
             }
         }
 
@@ -125,16 +131,26 @@ namespace NorteVik.Tests
             {
                 Game.Object("Hero.txt", 0, "0", "Hp" + A + "1", new Dictionary<int, string[]>
                 {
-                    { Creation, new[] { Act("62", "", "75") } }
+                    { Creation, new[] { Act("62", "", "75.5"), Act("63", "0.5", "0", "-1") } }
                 });
-                Game.Play("Hero.txt");
+                CultureInfo Culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    Game.Play("Hero.txt");
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = Culture;
+                }
                 Assert.Equal(16, Debug_Data.AudioChannels.Length);
                 Assert.All(Debug_Data.AudioChannels, Channel =>
                 {
                     float Max;
                     AL.GetSource(Channel, ALSourcef.MaxDistance, out Max);
-                    Assert.Equal(75f, Max);
+                    Assert.Equal(75.5f, Max);
                 });
+                Assert.Equal(0.5f, Debug_Data.DirectionX);
             }
         }
 
@@ -215,13 +231,14 @@ namespace NorteVik.Tests
         {
             using (TestGame Game = new TestGame())
             {
-                Game.Object("Hero.txt", 0, "0", "Q" + A + "10" + A + "Lo" + A + "3" + A + "Hi" + A + "3" + A + "Name" + A + "ab", new Dictionary<int, string[]>
+                Game.Object("Hero.txt", 0, "0", "Q" + A + "10" + A + "Lo" + A + "3" + A + "Hi" + A + "3" + A + "Name" + A + "ab" + A + "Keep" + A + "10", new Dictionary<int, string[]>
                 {
                     { Creation, new[] { Act("27", "Q", "3", "3"), Act("29", "Q", "Lo", "Hi"), Act("27", "Name", "2", "2"),
-                        Act("34", "Level", "Lo", "Hi"), Act("32", "Level", "2", "2") } }
+                        Act("34", "Level", "Lo", "Hi"), Act("32", "Level", "2", "2"), Act("26", "Keep", "Nope", "3") } }
                 });
                 Game.Play("Hero.txt");
                 Assert.Equal("39", Local("Hero", "Q"));
+                Assert.Equal("10", Local("Hero", "Keep"));
                 Assert.Equal("ab2", Local("Hero", "Name"));
                 Assert.Equal("5", Debug_Data.GetVarVal("Level"));
             }
@@ -232,18 +249,21 @@ namespace NorteVik.Tests
         {
             using (TestGame Game = new TestGame())
             {
-                Game.Object("Hero.txt", 0, "0", "N" + A + "2" + A + "Met" + A + "no" + A + "Unmet" + A + "no" + A + "After" + A + "no" + A + "Blank" + A, new Dictionary<int, string[]>
+                Game.Object("Hero.txt", 0, "0", "N" + A + "2" + A + "Met" + A + "no" + A + "Unmet" + A + "no" + A + "After" + A + "no" + A + "Blank" + A + A + "Word" + A + "ab", new Dictionary<int, string[]>
                 {
                     { Creation, new[] {
                         Act("43", "L", "N", "==", "C", "2"), Act("16", "Met", "yes"), Act("44"),
                         Act("43", "L", "N", "==", "G", "Level"), Act("16", "Unmet", "yes"), Act("44"),
-                        Act("16", "After", "yes"), Act("43", "L", "Blank", "==", "C", ""), Act("16", "Blank", "yes"), Act("44") } }
+                        Act("16", "After", "yes"), Act("43", "L", "Blank", "==", "C", ""), Act("16", "Blank", "yes"), Act("44"),
+                        Act("43", "L", "Word", ">=", "C", "ab"), Act("16", "Word", "at least ab"), Act("44"),
+                        Act("43", "L", "Word", ">", "C", "b"), Act("16", "Word", "after b"), Act("44") } }
                 });
                 Game.Play("Hero.txt");
                 Assert.Equal("yes", Local("Hero", "Met"));
                 Assert.Equal("no", Local("Hero", "Unmet"));
                 Assert.Equal("yes", Local("Hero", "After"));
                 Assert.Equal("yes", Local("Hero", "Blank"));
+                Assert.Equal("at least ab", Local("Hero", "Word"));
             }
         }
 
@@ -299,7 +319,8 @@ namespace NorteVik.Tests
                 Game.Object("Hero.txt", 0, "0", "Done" + A + "no" + A + "Up" + A + "0.5" + A + "Down" + A + "0.25", new Dictionary<int, string[]>
                 {
                     { Creation, new[] { Act("38", "Tone", "tone.ogg"), Act("36", "Tone", "0.5"), Act("49", "", "Up"), Act("50", "", "Down") } },
-                    { AudioFinished, new[] { Act("16", "Done", "yes") } }
+                    { AudioFinished, new[] { Act("16", "Done", "yes") } },
+                    { RightPressed, new[] { Act("39", "Tone") } }
                 });
                 Game.Play("Hero.txt");
                 int Buffer = (int)Debug_Data.GetSoundObject("Tone");
@@ -316,6 +337,8 @@ namespace NorteVik.Tests
                 Assert.Equal("no", Local("Hero", "Done"));
                 Assert.True(PumpUntil(() => Local("Hero", "Done") == "yes", 3000));
                 Assert.Equal(-1, Get("Hero").ChannelID);
+                Get("Hero").OnRightPressed();
+                Assert.False(AL.IsBuffer(Buffer));
             }
         }
 
@@ -408,6 +431,8 @@ namespace NorteVik.Tests
             int Before = LoopCycles();
             Pump(200);
             Assert.True(Form_DebugMode.KillMainThreadFlag);
+            Assert.False(Game.Field<System.Windows.Forms.Timer>("timer1").Enabled);
+            Assert.False(Form_DebugMode.GamePlaying);
             Assert.Empty(Debug_Data.GameObjects);
             Assert.Equal(ALSourceState.Stopped, AL.GetSourceState(Channel));
             Assert.Equal(Before, LoopCycles());

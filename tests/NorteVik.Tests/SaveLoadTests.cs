@@ -44,7 +44,10 @@ namespace NorteVik.Tests
                 Get("Player").OnRightPressed();
                 Settings("0", "1", "10", "100", "1", "10", "100", "0");
                 Perform(Act("10", "Wall.txt"));
+                uint Before = Debug_Data.GetSoundObject("Tone");
                 Get("Player").OnBtn2Pressed();
+                // The old buffer is deleted; OpenAL may hand its id to the reloaded Tone
+                Assert.True(Debug_Data.GetSoundObject("Tone") == Before || !AL.IsBuffer(Before));
 
                 Assert.Equal(new[] { "Player", "Wall" }, Debug_Data.GameObjects.Select(GO => GO.Name));
                 Assert.Equal(new[] { 0, 1 }, Debug_Data.GameObjects.Select(GO => GO.ID));

@@ -162,13 +162,7 @@ namespace NorteVik.Tests
 
         public void Dispose()
         {
-            System.Windows.Forms.Timer Loop = Field<System.Windows.Forms.Timer>("timer1");
-            if (Loop != null)
-            {
-                Loop.Stop();
-            }
             Call("Form_DebugMode_FormClosed", Form, new FormClosedEventArgs(CloseReason.UserClosing));
-            Form_DebugMode.GamePlaying = false;
             Form.Dispose();
             Directory.Delete(Folder, true);
         }

@@ -477,6 +477,7 @@ namespace NorteVik
             //  RUN THE CREATION SECTION OF THE INIT OBJECT
             StreamReader reader = new StreamReader(File.OpenRead(Data.GameDirectory + "/InitObject.txt"));
             string text = reader.ReadToEnd();
+            reader.Close();
             Debug_MainClasses.GameObject Go = Debug_GlobalFunctions.LoadGameObject(text, Debug_Data.ObjectIDs);
 
             //  VERIFY CREATION INDEX DOES NOT NEED TO BE EXECUTE OVER AS WELL
@@ -748,6 +749,8 @@ namespace NorteVik
         private void Form_DebugMode_FormClosed(object sender, FormClosedEventArgs e)
         {
             KillMainThreadFlag = true;
+            timer1?.Dispose();
+            GamePlaying = false;
             Debug_Data.GameObjects.Clear();
             AL.SourceStop(Debug_Data.AudioChannels[0]);
             AL.SourceStop(Debug_Data.AudioChannels[1]);
@@ -845,7 +848,7 @@ namespace NorteVik
             }
             else
             {
-                MessageBox.Show("No Game Loaded");
+                MessageBox.Show(GamePlaying ? "Game Already Playing" : "No Game Loaded");
             }
         }
 
