@@ -861,10 +861,7 @@ namespace NorteVik
 
             ObjectIDs = 0;
             //Clear audio object dictionaries
-            LoadedSounds.Clear();
-            LoadedSoundPaths.ForEach(DeleteSoundBuffer);
-            LoadedSoundPaths.Clear();
-            SavedSoundPaths.Clear();
+            UnloadAllAudio();
 
             StreamReader File = new StreamReader(Data.DebugSaveDirectory + "/SAVEGAME.csv");
             String[] Lines = File.ReadToEnd().Split('\u2022');
